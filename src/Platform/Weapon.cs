@@ -1,0 +1,32 @@
+using UnityEngine;
+using Rooster;
+
+namespace Platform
+{
+	public class Weapon : MonoBehaviour
+	{
+		/// <summary>
+		/// Weapon hits only trigger items flagged isHidden; enemy bodies and heads both lose health
+		/// through the Enemy component.
+		/// </summary>
+		void OnTriggerEnter2D(Collider2D collider)
+		{
+			if (collider.CompareTag("ItemGame"))
+			{
+				var itemGame = collider.GetComponent<ItemGame>();
+
+				if (itemGame != null && itemGame.isHidden)
+				{
+					PoolUtils.Spawn("[Explosion]Explosion1", collider.gameObject.transform.position, Quaternion.identity);
+					itemGame.Action();
+				}
+			}
+			else if (collider.CompareTag("Enemy") || collider.CompareTag("EnemyHead")) 
+			{
+				PoolUtils.Spawn("[Explosion]Explosion1", collider.gameObject.transform.position, Quaternion.identity);
+				collider.GetComponent<Enemy>().UpdateHeath();
+			}
+		}
+
+	}
+}
