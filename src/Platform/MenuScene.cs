@@ -133,11 +133,11 @@ namespace Platform
 		}
 
 		/// <summary>
-		/// Escape opens the exit popup, with box shown behind it.
+		/// Escape opens the exit popup, with box shown behind it, unless the update popup is open.
 		/// </summary>
 		void Update()
 		{
-			if (Input.GetKeyDown(KeyCode.Escape))
+			if (Input.GetKeyDown(KeyCode.Escape) && !RoosterPopupUpdate.IsShow)
 			{
 				box.SetActive(true);
 

@@ -23,6 +23,8 @@ namespace Platform
 		{
 			jetpack = GetComponent<CharacterJetpack>();
 
+			SingletonGame<PlatformGameManager>.Instance.Player = this;
+
 			SingletonGame<CheckPointManager>.Instance.SaveCheckPoint(transform.position);
 		}
 

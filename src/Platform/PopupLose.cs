@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using Rooster;
-using tk2dRuntime.TileMap;
 
 namespace Platform
 {

@@ -24,7 +24,7 @@ namespace Platform
 			else if (collider.CompareTag("Enemy") || collider.CompareTag("EnemyHead")) 
 			{
 				PoolUtils.Spawn("[Explosion]Explosion1", collider.gameObject.transform.position, Quaternion.identity);
-				collider.GetComponent<Enemy>().UpdateHeath();
+				collider.GetComponentInParent<Enemy>().UpdateHeath();
 			}
 		}
 
