@@ -131,12 +131,12 @@ namespace DG.Tweening
     {
         internal readonly List<Tween> tweens = new List<Tween>();
 
-        /// <summary>A tween whose target is destroyed is dropped.</summary>
+        /// <summary>A tween whose target is destroyed, or whose callback throws, is dropped.</summary>
         void Update()
         {
             foreach (var t in tweens.ToArray())
             {
-                if (t.killed || (t.target is object && !t.target) || (!t.paused && t.Advance(Time.deltaTime)))
+                if (t.killed || (t.target is object && !t.target) || (!t.paused && (bool)(Host.Guard(() => t.Advance(Time.deltaTime)) ?? true)))
                 {
                     tweens.Remove(t);
                 }

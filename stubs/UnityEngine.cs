@@ -106,7 +106,7 @@ namespace UnityEngine
         /// <summary>A restart: every object, persistent ones too, is gone without a message.</summary>
         public static void Reset()
         {
-            foreach (var go in Objects.ToArray())
+            foreach (var go in Objects.Where(g => g.transform.parent == null).ToArray())
             {
                 Bury(go);
             }
@@ -204,7 +204,7 @@ namespace UnityEngine
                 awoken.Remove(c);
                 started.Remove(c);
             }
-            routines.RemoveAll(r => r.owner.gameObject == go);
+            routines.RemoveAll(r => go.components.Contains(r.owner));
             Objects.Remove(go);
             foreach (var child in go.transform.children.ToArray())
             {
@@ -293,6 +293,15 @@ namespace UnityEngine
         public static implicit operator bool(Object o)
         {
             return Alive(o);
+        }
+
+        /// <summary>Using a destroyed object throws, as in the engine.</summary>
+        internal void Check()
+        {
+            if (destroyed)
+            {
+                throw new InvalidOperationException("The " + GetType().Name + " has been destroyed");
+            }
         }
 
         /// <summary>Takes effect at the end of the frame.</summary>
@@ -431,6 +440,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            Check();
             if (activeSelf == value)
             {
                 return;
@@ -493,7 +503,17 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        GameObject _gameObject;
+
+        public GameObject gameObject
+        {
+            get
+            {
+                Check();
+                return _gameObject;
+            }
+            internal set { _gameObject = value; }
+        }
 
         public Transform transform
         {
