@@ -4,31 +4,19 @@ using UnityEngine;
 
 public class UILabel : MonoBehaviour
 {
-    string _text;
-
+    /// <summary>Only printed: nothing reads it back.</summary>
     public string text
     {
-        get { return _text; }
-        set
-        {
-            _text = value;
-            Host.Print(name + " text: " + value);
-        }
+        set { Host.Print(name + " text: " + value); }
     }
 }
 
 public class UISprite : MonoBehaviour
 {
-    string _spriteName;
-
+    /// <summary>Only printed: nothing reads it back.</summary>
     public string spriteName
     {
-        get { return _spriteName; }
-        set
-        {
-            _spriteName = value;
-            Host.Print(name + " sprite: " + value);
-        }
+        set { Host.Print(name + " sprite: " + value); }
     }
 }
 

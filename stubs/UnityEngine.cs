@@ -526,11 +526,6 @@ namespace UnityEngine
             set { gameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-        }
-
         public bool CompareTag(string tag)
         {
             return gameObject.CompareTag(tag);

@@ -4,16 +4,10 @@ using UnityEngine;
 
 public class tk2dTextMesh : MonoBehaviour
 {
-    string _text;
-
+    /// <summary>Only printed: nothing reads it back.</summary>
     public string text
     {
-        get { return _text; }
-        set
-        {
-            _text = value;
-            Host.Print(name + " text: " + value);
-        }
+        set { Host.Print(name + " text: " + value); }
     }
 }
 
