@@ -71,7 +71,7 @@ namespace Example
                         return;
                 }
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+            catch (Exception)
             {
                 Host.Print("bad command: " + line);
                 return;
