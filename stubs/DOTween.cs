@@ -193,6 +193,12 @@ namespace DG.Tweening
             return tween;
         }
 
+        public static T SetTarget<T>(this T tween, Component target) where T : Tween
+        {
+            tween.target = target;
+            return tween;
+        }
+
         public static T OnComplete<T>(this T tween, Action action) where T : Tween
         {
             tween.onComplete = action;

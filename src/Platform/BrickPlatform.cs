@@ -20,11 +20,13 @@ namespace Platform
 
         public void Action()
         {
-            // Kills running tweens on this transform so only the new break and restore cycle runs.
+            // Kills the running cycle, its coroutine and its tweens on this transform, so only
+            // the new break and restore cycle runs.
             transform.DOKill();
+            StopAllCoroutines();
             StartCoroutine("DestroyBrick");
 
-            DOTween.Sequence().AppendInterval(4).AppendCallback(() =>
+            DOTween.Sequence().SetTarget(transform).AppendInterval(4).AppendCallback(() =>
             {
                 transform.position = currentPos;
             });

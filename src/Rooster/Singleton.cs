@@ -51,10 +51,10 @@ namespace Rooster
         /// </summary>
         public virtual void Awake()
         {
-            // Only the second copy is destroyed; a third or later copy would remain.
+            // Every copy but the instance in use, the persistent one if there is one, is destroyed.
             var spawns = GameObject.FindObjectsOfType<T>();
-            if (spawns.Length > 1)
-                Destroy(spawns[1].gameObject);
+            if (spawns.Length > 1 && Instance != this)
+                Destroy(gameObject);
         }
     }
 }

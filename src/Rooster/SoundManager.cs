@@ -58,9 +58,10 @@ namespace Rooster
                 return;
             }
 
-            // SingleOrDefault throws if two clips share this name; an unknown name gives null and
-            // the next lookup then fails.
+            // SingleOrDefault throws if two clips share this name; an unknown name does nothing.
             AudioClip clipMusic = musics.SingleOrDefault(d => d.name == musicName);
+            if (clipMusic == null)
+                return;
             if (musicList.Count > 0 && !isReload)
             {
                 foreach (var source in musicList)
@@ -159,9 +160,10 @@ namespace Rooster
                     Debug.Log("[SoundManager.class] - Is Sound Off : " + soundName);
                 return;
             }
-            // An unknown name leaves the clip null; duplicate names make SingleOrDefault throw.
+            // An unknown name plays nothing; duplicate names make SingleOrDefault throw.
             var clipMusic = sounds.SingleOrDefault(d => d.name == soundName);
-            AudioSource.PlayClipAtPoint(clipMusic, position, volume);
+            if (clipMusic != null)
+                AudioSource.PlayClipAtPoint(clipMusic, position, volume);
         }
 
         public void SoundOn()
