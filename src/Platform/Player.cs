@@ -35,7 +35,7 @@ namespace Platform
 
 		void OnTriggerEnter2D(Collider2D collider)
 		{
-			if (collider.CompareTag("ItemGame"))
+			if (collider.CompareTag(Tags.Item))
 			{
 				var item = collider.GetComponent<ItemGame>();
 
@@ -44,7 +44,7 @@ namespace Platform
 					item.Action(true);
 				}
 			}
-			else if (collider.CompareTag("GateItem"))
+			else if (collider.CompareTag(Tags.GateItem))
 			{
 				var item = collider.GetComponent<GateItem>();
 
@@ -53,7 +53,7 @@ namespace Platform
 					item.Action();
 				}
 			}
-			else if (collider.CompareTag("Trap") || collider.CompareTag("Enemy"))
+			else if (collider.CompareTag(Tags.Trap) || collider.CompareTag(Tags.Enemy))
 			{
 				// A hit costs one life, then blocks further hits for one second while protectObj
 				// is shown; touching an enemy body also deactivates its head.
@@ -84,17 +84,17 @@ namespace Platform
 				}
 				
 			}
-			else if (collider.CompareTag("Finish"))
+			else if (collider.CompareTag(Tags.Finish))
 			{
 				collider.GetComponent<FinishGate>().Action();
 			}
-			else if (collider.CompareTag("Out"))
+			else if (collider.CompareTag(Tags.Out))
 			{
 				Death();
 
 			}
 
-			else if (collider.CompareTag("EnemyHead"))
+			else if (collider.CompareTag(Tags.EnemyHead))
 			{
 				// Stomping a head bounces the player and kills the enemy, which is found as the
 				// head's parent.
@@ -107,11 +107,11 @@ namespace Platform
 
 				}
 			}
-			else if (collider.CompareTag("BrickPlatform"))
+			else if (collider.CompareTag(Tags.BrickPlatform))
 			{
 				collider.GetComponent<BrickPlatform>().Action();
 			}
-			else if (collider.CompareTag("Lever"))
+			else if (collider.CompareTag(Tags.Lever))
 			{
 				collider.GetComponent<Lever>().Enable();
 			}
@@ -121,7 +121,7 @@ namespace Platform
 		{
 			// Leaving a Helper item hides the helper; this assumes every ItemGame-tagged collider
 			// carries ItemGame.
-			if (col.CompareTag("ItemGame"))
+			if (col.CompareTag(Tags.Item))
 			{
 				var item = col.GetComponent<ItemGame>();
 

@@ -11,7 +11,7 @@ namespace Platform
 		/// </summary>
 		void OnTriggerEnter2D(Collider2D collider)
 		{
-			if (collider.CompareTag("ItemGame"))
+			if (collider.CompareTag(Tags.Item))
 			{
 				var itemGame = collider.GetComponent<ItemGame>();
 
@@ -21,7 +21,7 @@ namespace Platform
 					itemGame.Action();
 				}
 			}
-			else if (collider.CompareTag("Enemy") || collider.CompareTag("EnemyHead")) 
+			else if (collider.CompareTag(Tags.Enemy) || collider.CompareTag(Tags.EnemyHead)) 
 			{
 				PoolUtils.Spawn("[Explosion]Explosion1", collider.gameObject.transform.position, Quaternion.identity);
 				collider.GetComponentInParent<Enemy>().UpdateHeath();
