@@ -11,7 +11,7 @@ namespace Platform
     public class Enemy : MonoBehaviour
     {
         /// <summary>
-        /// Not read by the code shown; UpdateHeath kills the enemy in one call.
+        /// Not read; UpdateHeath kills the enemy in one call.
         /// </summary>
         public int heath;
         private CorgiController corgiController;
