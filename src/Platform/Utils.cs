@@ -6,7 +6,7 @@ namespace Platform
 {
     public class Utils
     {
-        public static GameObject LoadPrefab(string path, bool setActive, bool dontDetroyOnLoad)
+        public static GameObject LoadPrefab(string path, bool setActive, bool dontDestroyOnLoad)
         {
             // The object is named after the last "/" segment of path, e.g. "a/b/[w1_map2]" becomes
             // "[w1_map2]".
@@ -15,7 +15,7 @@ namespace Platform
             string[] str = path.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
             nObject.name = str[str.Length - 1];
 
-            if (dontDetroyOnLoad)
+            if (dontDestroyOnLoad)
             {
                 Object.DontDestroyOnLoad(nObject);
             }

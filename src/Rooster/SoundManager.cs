@@ -161,9 +161,9 @@ namespace Rooster
                 return;
             }
             // An unknown name plays nothing; duplicate names make SingleOrDefault throw.
-            var clipMusic = sounds.SingleOrDefault(d => d.name == soundName);
-            if (clipMusic != null)
-                AudioSource.PlayClipAtPoint(clipMusic, position, volume);
+            var clipSound = sounds.SingleOrDefault(d => d.name == soundName);
+            if (clipSound != null)
+                AudioSource.PlayClipAtPoint(clipSound, position, volume);
         }
 
         public void SoundOn()
